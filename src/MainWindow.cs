@@ -1,0 +1,369 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Xml.Serialization;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Diagnostics;
+using NReco.PdfGenerator;
+using iTextSharp.text.pdf;
+using iTextSharp.text.xml;
+using iTextSharp.text;
+using OLMConverterWizard;
+
+namespace OLMConverterWizard
+{
+    public partial class MainWindow : Form
+    {
+        private void btnNext_Click(object sender, EventArgs e)
+        {
+            // The step counter is zero-based, so "+ 1 == 3" means leaving step 2. That step cannot
+            // be left while the source box is empty; the tab caption is changed and the step is
+            // not advanced.
+            if (cddead118d16337d855105d6411e2f45e + 1 == 3 && c8e905708bc72afe0d0a57a2ab0bc539e.Text.Length == 0)
+            {
+                c18e2949f29f14aafdd6edfc80330752c.SelectedTab.Text = StringTable.Get(411);
+                MessageBox.Show(StringTable.Get(530), c929143377c22a895517b90fa4570da05, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+
+            // Leaving step 3 turns the checked tree nodes into the list of source files. Returning
+            // early on an empty selection keeps the wizard on this step.
+            if (cddead118d16337d855105d6411e2f45e + 1 == 4)
+            {
+                List<string> checkedPaths = GetCheckedNodePaths(cd7cdfcf912f21ea744dcc33360690ac3.Nodes);
+                if (checkedPaths.Count == 0)
+                {
+                    MessageBox.Show(StringTable.Get(605), c929143377c22a895517b90fa4570da05, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
+                }
+
+                // The list is rebuilt from scratch, so going Back and then Next again does not add
+                // the same files twice.
+                srcMboxFiles.Clear();
+                strSourceDirectory = c8e905708bc72afe0d0a57a2ab0bc539e.Text;
+                ListSelectedPath = checkedPaths;
+
+                // Checked nodes can lie below a mailbox file, for folders inside it. Each path is
+                // cut back one segment at a time, at the '\\' TreeView path separator, until it
+                // names a file that exists. For example, "src\\a.olm\\Inbox" becomes "src\\a.olm".
+                // A path with no existing file at any level is dropped.
+                for (int index = 0; index < ListSelectedPath.Count; index++)
+                {
+                    // Walk up the selected path until an existing file is found
+                    string path = ListSelectedPath[index];
+                    bool fileFound = false;
+                    while (true)
+                    {
+                        if (File.Exists(path))
+                        {
+                            fileFound = true;
+                            break;
+                        }
+                        int separator = path.LastIndexOf('\\');
+                        if (separator == -1)
+                            break;
+                        path = path.Substring(0, separator);
+                    }
+
+                    // Several checked nodes under one file all lead to the same path. Only the
+                    // first one adds that path.
+                    if (fileFound)
+                    {
+                        bool alreadyAdded = false;
+                        for (int i = 0; i < srcMboxFiles.Count; i++)
+                        {
+                            if (path == srcMboxFiles[i].ToString())
+                            {
+                                alreadyAdded = true;
+                                break;
+                            }
+                        }
+                        if (!alreadyAdded)
+                            srcMboxFiles.Add(path);
+                    }
+                }
+            }
+            else if (cddead118d16337d855105d6411e2f45e + 1 >= 5)
+            {
+                try
+                {
+                    StartExport();
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.ToString());
+                }
+                return;
+            }
+
+            // The step only advances after every check above has passed.
+            cddead118d16337d855105d6411e2f45e++;
+            ShowStep(cddead118d16337d855105d6411e2f45e);
+            // Entering step 3 clears both trees and loads them again in the background. Old nodes
+            // from an earlier visit are never shown or counted.
+            if (cddead118d16337d855105d6411e2f45e == 3)
+            {
+                c08c414926ec4889b83cedc67999d9b34 = false;
+                if (c9e6999a96c83141df16a803652eeb4ed != null)
+                    c9e6999a96c83141df16a803652eeb4ed.Nodes.Clear();
+                if (cd7cdfcf912f21ea744dcc33360690ac3 != null)
+                    cd7cdfcf912f21ea744dcc33360690ac3.Nodes.Clear();
+                c59cf9f4d1afb01b865b58f34061ad35a.Visible = true;
+                cc45440848e5fd328d659290463b9a815.Visible = true;
+                c1aa9f1fe9f07669ed97a1d2012415cf4.RunWorkerAsync();
+            }
+        }
+
+        private void StartExport()
+        {
+            // While an export runs, the button shows the running caption, so pressing it again
+            // asks whether to stop. The thread is held while the question is open. The answer is
+            // stored in a flag for the worker to read, and the thread then carries on.
+            if (c515049034c52a78d27ca3a5d23327736.Text == StringTable.Get(773))
+            {
+                // An export is running: ask whether to stop it
+                if (cc114d2c0eff2da4f8d9f1025335b87a2 != null)
+                    cc114d2c0eff2da4f8d9f1025335b87a2.Suspend();
+                DialogResult answer = MessageBox.Show(StringTable.Get(782), c929143377c22a895517b90fa4570da05, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                c040111f5e8f11f29176d3aaddfd902a9 = answer == DialogResult.Yes;
+                if (cc114d2c0eff2da4f8d9f1025335b87a2 != null)
+                    cc114d2c0eff2da4f8d9f1025335b87a2.Resume();
+                return;
+            }
+
+            c53f0c0d9a4a2f913368fe7fb45231e10 = strSourceDirectory;
+            // The progress bar gets one unit per collected file. This happens before the empty
+            // check, so an empty list leaves the maximum at zero.
+            c3bfd14182b37773d8bca6489a2df11ee.Maximum = srcMboxFiles.Count;
+            if (srcMboxFiles.Count == 0)
+            {
+                MessageBox.Show(StringTable.Get(845), c929143377c22a895517b90fa4570da05, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+
+            // These two options skip the format dispatch below. The target folder is created when
+            // needed, and the same RunConversion worker is started.
+            if (c23e053fbca316bfd9ee24f6ac3ad3a69.Checked || ca71908aecf1eaa5e32a085856665d436.Checked)
+            {
+                if (!Directory.Exists(cc7594aaf9ecd922bd1f68d874dbbee6d.Text))
+                    Directory.CreateDirectory(cc7594aaf9ecd922bd1f68d874dbbee6d.Text);
+                cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunConversion));
+                c515049034c52a78d27ca3a5d23327736.Text = StringTable.Get(773);
+                ce992e417ed70dac2f433daa59a2e4306.Enabled = false;
+                c54ce211a1efb2b77ba3e23146d18307a.Enabled = false;
+                c23e053fbca316bfd9ee24f6ac3ad3a69.Enabled = false;
+                ca71908aecf1eaa5e32a085856665d436.Enabled = false;
+                c5093032c4942accf0a067641f076f0a5.Enabled = false;
+                c2a01ab0f1fa8c12447fbbdd19ee75d51.Enabled = false;
+                cc114d2c0eff2da4f8d9f1025335b87a2.Start();
+                return;
+            }
+
+            // Type 11 writes into a folder named from the current time, replacing whatever was
+            // typed. It runs on a BackgroundWorker instead of a thread.
+            if (caa18bdf0b1d68d02acc109563d99c51f == 11)
+            {
+                cc7594aaf9ecd922bd1f68d874dbbee6d.Text = DateTime.Now.ToString(StringTable.Get(882));
+                c515049034c52a78d27ca3a5d23327736.Text = StringTable.Get(773);
+                c66eaa20e1e4c8c127b14fb0aa4d02df9.Enabled = false;
+                c5f50a7bfb9c300d35eca8baf63774d30.Enabled = false;
+                cb4cfad952a5be5413f9e845b01895681.RunWorkerAsync();
+                return;
+            }
+
+            if (cc7594aaf9ecd922bd1f68d874dbbee6d.Text.Trim() == string.Empty)
+            {
+                MessageBox.Show(StringTable.Get(1242), c929143377c22a895517b90fa4570da05, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+
+            if (cce851ea574328d826ad5e67d66ea13af == StringTable.Get(915))
+            {
+                // Type 14 builds its own timestamped folder below, so the typed folder is not
+                // created for it.
+                if (!Directory.Exists(cc7594aaf9ecd922bd1f68d874dbbee6d.Text) && caa18bdf0b1d68d02acc109563d99c51f != 14)
+                    Directory.CreateDirectory(cc7594aaf9ecd922bd1f68d874dbbee6d.Text);
+
+                switch (caa18bdf0b1d68d02acc109563d99c51f)
+                {
+                    case 2:
+                    case 3:
+                        cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunConversion));
+                        break;
+                    case 1:
+                        cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType1));
+                        break;
+                    case 4:
+                        cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType4));
+                        break;
+                    case 5:
+                        cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType5));
+                        break;
+                    case 6:
+                    case 7:
+                        cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType6Or7));
+                        break;
+                    case 8:
+                        cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType8));
+                        break;
+                    case 9:
+                        cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType9));
+                        break;
+                    case 10:
+                        cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType10));
+                        break;
+                    case 13:
+                        {
+                            string timeStamp = DateTime.Now.ToString(StringTable.Get(932));
+                            cab426fa6d7e140f2440129c35d5b1105 = cc7594aaf9ecd922bd1f68d874dbbee6d.Text;
+                            // The extra path is built from the typed folder plus a timestamp
+                            // before the typed folder gets its suffix, so the two stay siblings.
+                            cab426fa6d7e140f2440129c35d5b1105 = cab426fa6d7e140f2440129c35d5b1105 + StringTable.Get(953) + timeStamp + StringTable.Get(956);
+                            cc7594aaf9ecd922bd1f68d874dbbee6d.Text = cc7594aaf9ecd922bd1f68d874dbbee6d.Text + StringTable.Get(965);
+                            Directory.CreateDirectory(cc7594aaf9ecd922bd1f68d874dbbee6d.Text);
+                            cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType13));
+                            break;
+                        }
+                    case 14:
+                        {
+                            c5093032c4942accf0a067641f076f0a5.Enabled = false;
+                            // Type 14 stops here unless the flag checked here is set. The control
+                            // was already disabled above before this return.
+                            if (!c8311de961e79f31c115d495397b19c75)
+                            {
+                                MessageBox.Show(StringTable.Get(980), c929143377c22a895517b90fa4570da05, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                return;
+                            }
+                            string timeStamp = DateTime.Now.ToString(StringTable.Get(1168));
+                            cb6a1bc95c98d4ef58aacc9d8b799dd8b = c2be6aa597c91c9d03ab53ca3ad9273f6 + StringTable.Get(953) + StringTable.Get(1201) + timeStamp;
+                            // An empty file is created under the timestamped name. A separate
+                            // directory, with the same name plus a suffix, then becomes the output
+                            // folder.
+                            File.Create(cb6a1bc95c98d4ef58aacc9d8b799dd8b).Close();
+                            cb6a1bc95c98d4ef58aacc9d8b799dd8b = string.Concat(c2be6aa597c91c9d03ab53ca3ad9273f6, StringTable.Get(953), StringTable.Get(1201), timeStamp, StringTable.Get(1220));
+                            Directory.CreateDirectory(cb6a1bc95c98d4ef58aacc9d8b799dd8b);
+                            cc7594aaf9ecd922bd1f68d874dbbee6d.Text = cb6a1bc95c98d4ef58aacc9d8b799dd8b;
+                            cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType14));
+                            break;
+                        }
+                }
+
+                // The running caption and the disabled controls are applied only when a worker
+                // thread was chosen.
+                if (cc114d2c0eff2da4f8d9f1025335b87a2 != null)
+                {
+                    c515049034c52a78d27ca3a5d23327736.Text = StringTable.Get(773);
+                    ce992e417ed70dac2f433daa59a2e4306.Enabled = false;
+                    c5093032c4942accf0a067641f076f0a5.Enabled = false;
+                    c2a01ab0f1fa8c12447fbbdd19ee75d51.Enabled = false;
+                }
+                cc114d2c0eff2da4f8d9f1025335b87a2.Start();
+            }
+            else if (cce851ea574328d826ad5e67d66ea13af == StringTable.Get(1229))
+            {
+                // This branch only maps types 0 and 12. Other values leave the thread field as it
+                // was.
+                if (caa18bdf0b1d68d02acc109563d99c51f == 0)
+                    cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType0));
+                else if (caa18bdf0b1d68d02acc109563d99c51f == 12)
+                    cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType12));
+
+                if (cc114d2c0eff2da4f8d9f1025335b87a2 != null)
+                {
+                    c515049034c52a78d27ca3a5d23327736.Text = StringTable.Get(773);
+                    c5093032c4942accf0a067641f076f0a5.Enabled = false;
+                    c2a01ab0f1fa8c12447fbbdd19ee75d51.Enabled = false;
+                }
+                cc114d2c0eff2da4f8d9f1025335b87a2.Start();
+            }
+        }
+
+        private void btnBack_Click(object sender, EventArgs e)
+        {
+            // Once any export thread has been created, even a finished one, Back shows a message
+            // and never moves a step. A live thread is held while the message is open.
+            if (cc114d2c0eff2da4f8d9f1025335b87a2 != null)
+            {
+                if (cc114d2c0eff2da4f8d9f1025335b87a2.IsAlive)
+                    cc114d2c0eff2da4f8d9f1025335b87a2.Suspend();
+                MessageBox.Show(StringTable.Get(1295), c929143377c22a895517b90fa4570da05, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                if (cc114d2c0eff2da4f8d9f1025335b87a2.IsAlive)
+                    cc114d2c0eff2da4f8d9f1025335b87a2.Resume();
+            }
+            else
+            {
+                // With no export thread, the user must confirm before the wizard goes back one
+                // step.
+                DialogResult answer = MessageBox.Show(StringTable.Get(1477), c929143377c22a895517b90fa4570da05, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                if (answer == DialogResult.Yes)
+                {
+                    cddead118d16337d855105d6411e2f45e--;
+                    ShowStep(cddead118d16337d855105d6411e2f45e);
+                }
+            }
+        }
+
+        private void linkHelp_Click(object sender, EventArgs e)
+        {
+            Process.Start(new ProcessStartInfo(StringTable.Get(1572)));
+        }
+
+        private void LoadSourceTree()
+        {
+            // A new root replaces the previous tree. It holds one node for the source folder, with
+            // the folder path kept in Tag.
+            c9e6999a96c83141df16a803652eeb4ed = new TreeNode(Environment.MachineName, 0, 0);
+            TreeNode sourceNode = new TreeNode(c8e905708bc72afe0d0a57a2ab0bc539e.Text, 2, 2);
+            sourceNode.Tag = c8e905708bc72afe0d0a57a2ab0bc539e.Text;
+            sourceNode.Text = c8e905708bc72afe0d0a57a2ab0bc539e.Text;
+            // This placeholder child lets the source node show as expandable.
+            sourceNode.Nodes.Add(StringTable.Get(1615));
+            c9e6999a96c83141df16a803652eeb4ed.Nodes.Add(sourceNode);
+            // Showing the tree is marshalled to the form's thread through Invoke, since this
+            // method may run on the tree-loading worker.
+            this.Invoke(new MethodInvoker(ShowSourceTree));
+        }
+
+        /// <summary>
+        /// This walks the whole tree recursively, including below unchecked nodes. A checked parent
+        /// and its checked children each add their own FullPath, so the walk-up above sees
+        /// overlapping paths. A null collection gives an empty list.
+        /// </summary>
+        private List<string> GetCheckedNodePaths(TreeNodeCollection nodes)
+        {
+            List<string> paths = new List<string>();
+            if (nodes != null)
+            {
+                foreach (TreeNode node in nodes)
+                {
+                    if (node.Checked)
+                        paths.Add(node.FullPath);
+                    paths.AddRange(GetCheckedNodePaths(node.Nodes));
+                }
+            }
+            return paths;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            // The field is disposed only on an explicit Dispose, not during finalization.
+            if (disposing && (c36b0609ecf9797c364115b448601f822 != null))
+            {
+                c36b0609ecf9797c364115b448601f822.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void IgnoredEvent_Handler(object sender, EventArgs e)
+        {
+        }
+
+        private void btnOptions_Click(object sender, EventArgs e)
+        {
+            // Options are set up before UpdateOptions applies them.
+            InitializeOptions();
+            UpdateOptions();
+        }
+    }
+}
