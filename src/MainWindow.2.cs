@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
 using System.Security.AccessControl;
-using Chilkat;
 using System.Diagnostics;
 using System.Xml.Schema;
 using Aspose.Email;

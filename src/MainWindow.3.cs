@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Security.Cryptography;
 using System.IO.Compression;
-using NReco.PdfGenerator;
 using System.Drawing.Imaging;
 
 namespace OLMConverterWizard

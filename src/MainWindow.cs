@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Diagnostics;
-using NReco.PdfGenerator;
 using iTextSharp.text.pdf;
 using iTextSharp.text.xml;
 using iTextSharp.text;
@@ -20,10 +19,10 @@ namespace OLMConverterWizard
             // The step counter is zero-based, so "+ 1 == 3" means leaving step 2. That step cannot
             // be left while the source box is empty; the tab caption is changed and the step is
             // not advanced.
-            if (cddead118d16337d855105d6411e2f45e + 1 == 3 && c8e905708bc72afe0d0a57a2ab0bc539e.Text.Length == 0)
+            if (cddead118d16337d855105d6411e2f45e + 1 == 3 && label2.Text.Length == 0)
             {
                 c18e2949f29f14aafdd6edfc80330752c.SelectedTab.Text = StringTable.Get(411);
-                MessageBox.Show(StringTable.Get(530), c929143377c22a895517b90fa4570da05, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(StringTable.Get(530), caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
 
@@ -31,17 +30,17 @@ namespace OLMConverterWizard
             // early on an empty selection keeps the wizard on this step.
             if (cddead118d16337d855105d6411e2f45e + 1 == 4)
             {
-                List<string> checkedPaths = GetCheckedNodePaths(cd7cdfcf912f21ea744dcc33360690ac3.Nodes);
+                List<string> checkedPaths = GetCheckedNodePaths(lstFolders.Nodes);
                 if (checkedPaths.Count == 0)
                 {
-                    MessageBox.Show(StringTable.Get(605), c929143377c22a895517b90fa4570da05, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(StringTable.Get(605), caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
 
                 // The list is rebuilt from scratch, so going Back and then Next again does not add
                 // the same files twice.
                 srcMboxFiles.Clear();
-                strSourceDirectory = c8e905708bc72afe0d0a57a2ab0bc539e.Text;
+                strSourceDirectory = label2.Text;
                 ListSelectedPath = checkedPaths;
 
                 // Checked nodes can lie below a mailbox file, for folders inside it. Each path is
@@ -107,8 +106,8 @@ namespace OLMConverterWizard
                 c08c414926ec4889b83cedc67999d9b34 = false;
                 if (c9e6999a96c83141df16a803652eeb4ed != null)
                     c9e6999a96c83141df16a803652eeb4ed.Nodes.Clear();
-                if (cd7cdfcf912f21ea744dcc33360690ac3 != null)
-                    cd7cdfcf912f21ea744dcc33360690ac3.Nodes.Clear();
+                if (lstFolders != null)
+                    lstFolders.Nodes.Clear();
                 c59cf9f4d1afb01b865b58f34061ad35a.Visible = true;
                 cc45440848e5fd328d659290463b9a815.Visible = true;
                 c1aa9f1fe9f07669ed97a1d2012415cf4.RunWorkerAsync();
@@ -125,7 +124,7 @@ namespace OLMConverterWizard
                 // An export is running: ask whether to stop it
                 if (cc114d2c0eff2da4f8d9f1025335b87a2 != null)
                     cc114d2c0eff2da4f8d9f1025335b87a2.Suspend();
-                DialogResult answer = MessageBox.Show(StringTable.Get(782), c929143377c22a895517b90fa4570da05, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                DialogResult answer = MessageBox.Show(StringTable.Get(782), caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 c040111f5e8f11f29176d3aaddfd902a9 = answer == DialogResult.Yes;
                 if (cc114d2c0eff2da4f8d9f1025335b87a2 != null)
                     cc114d2c0eff2da4f8d9f1025335b87a2.Resume();
@@ -135,10 +134,10 @@ namespace OLMConverterWizard
             c53f0c0d9a4a2f913368fe7fb45231e10 = strSourceDirectory;
             // The progress bar gets one unit per collected file. This happens before the empty
             // check, so an empty list leaves the maximum at zero.
-            c3bfd14182b37773d8bca6489a2df11ee.Maximum = srcMboxFiles.Count;
+            pbMainProgress.Maximum = srcMboxFiles.Count;
             if (srcMboxFiles.Count == 0)
             {
-                MessageBox.Show(StringTable.Get(845), c929143377c22a895517b90fa4570da05, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(StringTable.Get(845), caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
 
@@ -146,46 +145,46 @@ namespace OLMConverterWizard
             // needed, and the same RunConversion worker is started.
             if (c23e053fbca316bfd9ee24f6ac3ad3a69.Checked || ca71908aecf1eaa5e32a085856665d436.Checked)
             {
-                if (!Directory.Exists(cc7594aaf9ecd922bd1f68d874dbbee6d.Text))
-                    Directory.CreateDirectory(cc7594aaf9ecd922bd1f68d874dbbee6d.Text);
+                if (!Directory.Exists(textBoxSaveas.Text))
+                    Directory.CreateDirectory(textBoxSaveas.Text);
                 cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunConversion));
                 c515049034c52a78d27ca3a5d23327736.Text = StringTable.Get(773);
-                ce992e417ed70dac2f433daa59a2e4306.Enabled = false;
+                cmBoxMailInclude.Enabled = false;
                 c54ce211a1efb2b77ba3e23146d18307a.Enabled = false;
                 c23e053fbca316bfd9ee24f6ac3ad3a69.Enabled = false;
                 ca71908aecf1eaa5e32a085856665d436.Enabled = false;
                 c5093032c4942accf0a067641f076f0a5.Enabled = false;
-                c2a01ab0f1fa8c12447fbbdd19ee75d51.Enabled = false;
+                comboBoxSource.Enabled = false;
                 cc114d2c0eff2da4f8d9f1025335b87a2.Start();
                 return;
             }
 
             // Type 11 writes into a folder named from the current time, replacing whatever was
             // typed. It runs on a BackgroundWorker instead of a thread.
-            if (caa18bdf0b1d68d02acc109563d99c51f == 11)
+            if (temp_CheckOptions == 11)
             {
-                cc7594aaf9ecd922bd1f68d874dbbee6d.Text = DateTime.Now.ToString(StringTable.Get(882));
+                textBoxSaveas.Text = DateTime.Now.ToString(StringTable.Get(882));
                 c515049034c52a78d27ca3a5d23327736.Text = StringTable.Get(773);
-                c66eaa20e1e4c8c127b14fb0aa4d02df9.Enabled = false;
-                c5f50a7bfb9c300d35eca8baf63774d30.Enabled = false;
+                txb_NameFolder.Enabled = false;
+                chk_AppendDate.Enabled = false;
                 cb4cfad952a5be5413f9e845b01895681.RunWorkerAsync();
                 return;
             }
 
-            if (cc7594aaf9ecd922bd1f68d874dbbee6d.Text.Trim() == string.Empty)
+            if (textBoxSaveas.Text.Trim() == string.Empty)
             {
-                MessageBox.Show(StringTable.Get(1242), c929143377c22a895517b90fa4570da05, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(StringTable.Get(1242), caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
 
-            if (cce851ea574328d826ad5e67d66ea13af == StringTable.Get(915))
+            if (nameExtentioneSave == StringTable.Get(915))
             {
                 // Type 14 builds its own timestamped folder below, so the typed folder is not
                 // created for it.
-                if (!Directory.Exists(cc7594aaf9ecd922bd1f68d874dbbee6d.Text) && caa18bdf0b1d68d02acc109563d99c51f != 14)
-                    Directory.CreateDirectory(cc7594aaf9ecd922bd1f68d874dbbee6d.Text);
+                if (!Directory.Exists(textBoxSaveas.Text) && temp_CheckOptions != 14)
+                    Directory.CreateDirectory(textBoxSaveas.Text);
 
-                switch (caa18bdf0b1d68d02acc109563d99c51f)
+                switch (temp_CheckOptions)
                 {
                     case 2:
                     case 3:
@@ -216,12 +215,12 @@ namespace OLMConverterWizard
                     case 13:
                         {
                             string timeStamp = DateTime.Now.ToString(StringTable.Get(932));
-                            cab426fa6d7e140f2440129c35d5b1105 = cc7594aaf9ecd922bd1f68d874dbbee6d.Text;
+                            cab426fa6d7e140f2440129c35d5b1105 = textBoxSaveas.Text;
                             // The extra path is built from the typed folder plus a timestamp
                             // before the typed folder gets its suffix, so the two stay siblings.
                             cab426fa6d7e140f2440129c35d5b1105 = cab426fa6d7e140f2440129c35d5b1105 + StringTable.Get(953) + timeStamp + StringTable.Get(956);
-                            cc7594aaf9ecd922bd1f68d874dbbee6d.Text = cc7594aaf9ecd922bd1f68d874dbbee6d.Text + StringTable.Get(965);
-                            Directory.CreateDirectory(cc7594aaf9ecd922bd1f68d874dbbee6d.Text);
+                            textBoxSaveas.Text = textBoxSaveas.Text + StringTable.Get(965);
+                            Directory.CreateDirectory(textBoxSaveas.Text);
                             cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType13));
                             break;
                         }
@@ -230,20 +229,20 @@ namespace OLMConverterWizard
                             c5093032c4942accf0a067641f076f0a5.Enabled = false;
                             // Type 14 stops here unless the flag checked here is set. The control
                             // was already disabled above before this return.
-                            if (!c8311de961e79f31c115d495397b19c75)
+                            if (!checkFolderDataOl)
                             {
-                                MessageBox.Show(StringTable.Get(980), c929143377c22a895517b90fa4570da05, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                MessageBox.Show(StringTable.Get(980), caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 return;
                             }
                             string timeStamp = DateTime.Now.ToString(StringTable.Get(1168));
-                            cb6a1bc95c98d4ef58aacc9d8b799dd8b = c2be6aa597c91c9d03ab53ca3ad9273f6 + StringTable.Get(953) + StringTable.Get(1201) + timeStamp;
+                            cb6a1bc95c98d4ef58aacc9d8b799dd8b = getPathOlOlderVs + StringTable.Get(953) + StringTable.Get(1201) + timeStamp;
                             // An empty file is created under the timestamped name. A separate
                             // directory, with the same name plus a suffix, then becomes the output
                             // folder.
                             File.Create(cb6a1bc95c98d4ef58aacc9d8b799dd8b).Close();
-                            cb6a1bc95c98d4ef58aacc9d8b799dd8b = string.Concat(c2be6aa597c91c9d03ab53ca3ad9273f6, StringTable.Get(953), StringTable.Get(1201), timeStamp, StringTable.Get(1220));
+                            cb6a1bc95c98d4ef58aacc9d8b799dd8b = string.Concat(getPathOlOlderVs, StringTable.Get(953), StringTable.Get(1201), timeStamp, StringTable.Get(1220));
                             Directory.CreateDirectory(cb6a1bc95c98d4ef58aacc9d8b799dd8b);
-                            cc7594aaf9ecd922bd1f68d874dbbee6d.Text = cb6a1bc95c98d4ef58aacc9d8b799dd8b;
+                            textBoxSaveas.Text = cb6a1bc95c98d4ef58aacc9d8b799dd8b;
                             cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType14));
                             break;
                         }
@@ -254,26 +253,26 @@ namespace OLMConverterWizard
                 if (cc114d2c0eff2da4f8d9f1025335b87a2 != null)
                 {
                     c515049034c52a78d27ca3a5d23327736.Text = StringTable.Get(773);
-                    ce992e417ed70dac2f433daa59a2e4306.Enabled = false;
+                    cmBoxMailInclude.Enabled = false;
                     c5093032c4942accf0a067641f076f0a5.Enabled = false;
-                    c2a01ab0f1fa8c12447fbbdd19ee75d51.Enabled = false;
+                    comboBoxSource.Enabled = false;
                 }
                 cc114d2c0eff2da4f8d9f1025335b87a2.Start();
             }
-            else if (cce851ea574328d826ad5e67d66ea13af == StringTable.Get(1229))
+            else if (nameExtentioneSave == StringTable.Get(1229))
             {
                 // This branch only maps types 0 and 12. Other values leave the thread field as it
                 // was.
-                if (caa18bdf0b1d68d02acc109563d99c51f == 0)
+                if (temp_CheckOptions == 0)
                     cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType0));
-                else if (caa18bdf0b1d68d02acc109563d99c51f == 12)
+                else if (temp_CheckOptions == 12)
                     cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType12));
 
                 if (cc114d2c0eff2da4f8d9f1025335b87a2 != null)
                 {
                     c515049034c52a78d27ca3a5d23327736.Text = StringTable.Get(773);
                     c5093032c4942accf0a067641f076f0a5.Enabled = false;
-                    c2a01ab0f1fa8c12447fbbdd19ee75d51.Enabled = false;
+                    comboBoxSource.Enabled = false;
                 }
                 cc114d2c0eff2da4f8d9f1025335b87a2.Start();
             }
@@ -287,7 +286,7 @@ namespace OLMConverterWizard
             {
                 if (cc114d2c0eff2da4f8d9f1025335b87a2.IsAlive)
                     cc114d2c0eff2da4f8d9f1025335b87a2.Suspend();
-                MessageBox.Show(StringTable.Get(1295), c929143377c22a895517b90fa4570da05, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(StringTable.Get(1295), caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 if (cc114d2c0eff2da4f8d9f1025335b87a2.IsAlive)
                     cc114d2c0eff2da4f8d9f1025335b87a2.Resume();
             }
@@ -295,7 +294,7 @@ namespace OLMConverterWizard
             {
                 // With no export thread, the user must confirm before the wizard goes back one
                 // step.
-                DialogResult answer = MessageBox.Show(StringTable.Get(1477), c929143377c22a895517b90fa4570da05, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                DialogResult answer = MessageBox.Show(StringTable.Get(1477), caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (answer == DialogResult.Yes)
                 {
                     cddead118d16337d855105d6411e2f45e--;
@@ -314,9 +313,9 @@ namespace OLMConverterWizard
             // A new root replaces the previous tree. It holds one node for the source folder, with
             // the folder path kept in Tag.
             c9e6999a96c83141df16a803652eeb4ed = new TreeNode(Environment.MachineName, 0, 0);
-            TreeNode sourceNode = new TreeNode(c8e905708bc72afe0d0a57a2ab0bc539e.Text, 2, 2);
-            sourceNode.Tag = c8e905708bc72afe0d0a57a2ab0bc539e.Text;
-            sourceNode.Text = c8e905708bc72afe0d0a57a2ab0bc539e.Text;
+            TreeNode sourceNode = new TreeNode(label2.Text, 2, 2);
+            sourceNode.Tag = label2.Text;
+            sourceNode.Text = label2.Text;
             // This placeholder child lets the source node show as expandable.
             sourceNode.Nodes.Add(StringTable.Get(1615));
             c9e6999a96c83141df16a803652eeb4ed.Nodes.Add(sourceNode);
