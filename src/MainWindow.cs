@@ -226,9 +226,7 @@ namespace OLMConverterWizard
                         }
                     case 14:
                         {
-                            c5093032c4942accf0a067641f076f0a5.Enabled = false;
-                            // Type 14 stops here unless the flag checked here is set. The control
-                            // was already disabled above before this return.
+                            // Type 14 stops here unless the flag checked here is set.
                             if (!checkFolderDataOl)
                             {
                                 MessageBox.Show(StringTable.Get(980), caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
