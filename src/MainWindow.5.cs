@@ -255,14 +255,17 @@ namespace OLMConverterWizard
                     File.WriteAllBytes(path, message.Xml);
                     break;
                 case ".pdf":
-                    Document pdf = new Document();
-                    PdfWriter.GetInstance(pdf, File.Create(path));
-                    pdf.Open();
-                    foreach (string header in headers)
-                        pdf.Add(new Paragraph(header));
-                    pdf.Add(new Paragraph(" "));
-                    pdf.Add(new Paragraph(message.PlainText()));
-                    pdf.Close();
+                    using (FileStream file = File.Create(path))
+                    {
+                        Document pdf = new Document();
+                        PdfWriter.GetInstance(pdf, file);
+                        pdf.Open();
+                        foreach (string header in headers)
+                            pdf.Add(new Paragraph(header));
+                        pdf.Add(new Paragraph(" "));
+                        pdf.Add(new Paragraph(message.PlainText()));
+                        pdf.Close();
+                    }
                     break;
                 case ".txt":
                     File.WriteAllText(path, string.Join("\r\n", headers) + "\r\n\r\n" + message.PlainText());
