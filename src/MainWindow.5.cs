@@ -148,7 +148,10 @@ namespace OLMConverterWizard
         /// </summary>
         private void ExportMessages(Action<string, OlmMessage> write, Action end = null)
         {
-            UpdateProgressLabel(-1);
+            // Progress is reported on the form's thread: under Mono a control that is still hidden
+            // has no handle, so its own InvokeRequired is false on the worker.
+            UpdateProgressCallback report = new UpdateProgressCallback(UpdateProgressLabel);
+            this.Invoke(report, -1);
             for (int i = 1; i <= srcMboxFiles.Count && !c040111f5e8f11f29176d3aaddfd902a9; i++)
             {
                 string file = srcMboxFiles[i - 1].ToString();
@@ -168,7 +171,7 @@ namespace OLMConverterWizard
                     // A file that can't be read is passed over; the run goes on with the next one.
                 }
                 percentSet = i * 100 / srcMboxFiles.Count;
-                UpdateProgressLabel(i);
+                this.Invoke(report, i);
             }
             if (end != null)
                 end();
