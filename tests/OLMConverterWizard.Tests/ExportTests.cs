@@ -91,6 +91,7 @@ namespace OLMConverterWizard.Tests
                     Assert.Equal("attached notes", reader.ReadToEnd());
                 Assert.True(File.Exists(Path.Combine(folder, "Projects", "message_00003.eml")));
                 Assert.True(wizard.Get<TextBox>("txb_NameFolder").Enabled);
+                Assert.False(wizard.Get<ProgressBar>("pbMainProgress").InvokeRequired);
             }
         }
 
