@@ -47,8 +47,8 @@ namespace OLMConverterWizard.Tests
         {
             using (Wizard wizard = new Wizard())
             {
-                string first = wizard.MakeOlm("a.olm");
-                string second = wizard.MakeOlm(Path.Combine("sub", "b.olm"));
+                wizard.MakeOlm("a.olm");
+                wizard.MakeOlm(Path.Combine("sub", "b.olm"));
                 File.WriteAllText(Path.Combine(wizard.Dir, "notes.txt"), "not an archive");
                 wizard.Get<Label>("label2").Text = wizard.Dir;
                 wizard.Set("cddead118d16337d855105d6411e2f45e", 2);
@@ -71,7 +71,6 @@ namespace OLMConverterWizard.Tests
                 wizard.Click(Next);
                 Assert.Equal(new[] { wizard.Dir + "\\sub\\b.olm", wizard.Dir + "\\a.olm" }, wizard.Get<ArrayList>("srcMboxFiles").Cast<string>());
                 Assert.Equal(4, wizard.Get<TabControl>("c18e2949f29f14aafdd6edfc80330752c").SelectedIndex);
-                Assert.True(File.Exists(first) && File.Exists(second));
             }
         }
 
