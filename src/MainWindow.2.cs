@@ -271,7 +271,7 @@ namespace OLMConverterWizard
                 // The timestamp is put into every proposed name so repeated runs do not reuse an
                 // earlier output name. Underscores replace colons because colons are not allowed
                 // in Windows file names.
-                string daytime = day.ToString("yyyy-MM-dd hh_mm_ss");
+                string daytime = day.ToString("yyyy-MM-dd HH_mm_ss");
 
                 // A single source file gets a name of the form timestamp_pst_sourcename. Several
                 // sources get a name based on the merge choice.
@@ -338,7 +338,7 @@ namespace OLMConverterWizard
                     Label_Note.Visible = true;
 
                     DateTime day = DateTime.Now;
-                    string daytime = day.ToString("yyyy-MM-dd hh_mm_ss");
+                    string daytime = day.ToString("yyyy-MM-dd HH_mm_ss");
                     // For this output type textBoxSaveas is hidden and holds only a timestamp. The
                     // folder name is taken from txb_NameFolder.
                     textBoxSaveas.Text = daytime;
@@ -360,7 +360,7 @@ namespace OLMConverterWizard
 
                     nameExtentioneSave = ".pst";
                     DateTime day = DateTime.Now;
-                    string daytime = day.ToString("yyyy-MM-dd hh_mm_ss");
+                    string daytime = day.ToString("yyyy-MM-dd HH_mm_ss");
                     string newFilename = "SeperatedPSTs_" + daytime;
                     saveFileDialog1.FileName = newFilename;
                     // The filter and the proposed name end in .csv, but nameExtentioneSave stays
@@ -470,7 +470,7 @@ namespace OLMConverterWizard
                         }
                         else
                         {
-                            string currentDay = DateTime.Now.ToString("yyyy-MM-dd hh_mm_ss");
+                            string currentDay = DateTime.Now.ToString("yyyy-MM-dd HH_mm_ss");
                             string nameFolder = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
                             // For example, "C:\Users\x\Desktop\Exported_Result_2020-01-31
                             // 03_15_00".

@@ -145,6 +145,11 @@ namespace OLMConverterWizard
             // needed, and the same RunConversion worker is started.
             if (c23e053fbca316bfd9ee24f6ac3ad3a69.Checked || ca71908aecf1eaa5e32a085856665d436.Checked)
             {
+                if (textBoxSaveas.Text.Trim() == string.Empty)
+                {
+                    MessageBox.Show(StringTable.Get(1242), caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
+                }
                 if (!Directory.Exists(textBoxSaveas.Text))
                     Directory.CreateDirectory(textBoxSaveas.Text);
                 cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunConversion));
