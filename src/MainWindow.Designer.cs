@@ -10,8 +10,8 @@ namespace OLMConverterWizard
         /// </summary>
         private void InitializeComponent()
         {
-            this.c36b0609ecf9797c364115b448601f822 = new System.ComponentModel.Container();
-            this.c18e2949f29f14aafdd6edfc80330752c = new System.Windows.Forms.TabControl();
+            this.components = new System.ComponentModel.Container();
+            this.tabSteps = new System.Windows.Forms.TabControl();
             this.tabWelcome = new System.Windows.Forms.TabPage();
             this.tabLicence = new System.Windows.Forms.TabPage();
             this.tabSource = new System.Windows.Forms.TabPage();
@@ -26,8 +26,8 @@ namespace OLMConverterWizard
             this.label2 = new System.Windows.Forms.Label();
             this.btnSelectSource = new System.Windows.Forms.Button();
             this.lstFolders = new System.Windows.Forms.TreeView();
-            this.c59cf9f4d1afb01b865b58f34061ad35a = new System.Windows.Forms.Label();
-            this.cc45440848e5fd328d659290463b9a815 = new System.Windows.Forms.ProgressBar();
+            this.lblLoading = new System.Windows.Forms.Label();
+            this.pbLoading = new System.Windows.Forms.ProgressBar();
             this.comboBoxSource = new System.Windows.Forms.ComboBox();
             this.cmBoxMailInclude = new System.Windows.Forms.ComboBox();
             this.checkBoxEmlSingle = new System.Windows.Forms.CheckBox();
@@ -41,38 +41,38 @@ namespace OLMConverterWizard
             this.groupBox2 = new System.Windows.Forms.GroupBox();
             this.rdbProduceFile = new System.Windows.Forms.RadioButton();
             this.rdbMerge2Pst = new System.Windows.Forms.RadioButton();
-            this.c54ce211a1efb2b77ba3e23146d18307a = new System.Windows.Forms.GroupBox();
-            this.c23e053fbca316bfd9ee24f6ac3ad3a69 = new System.Windows.Forms.CheckBox();
-            this.ca71908aecf1eaa5e32a085856665d436 = new System.Windows.Forms.CheckBox();
+            this.groupBoxOptions = new System.Windows.Forms.GroupBox();
+            this.chkConversionMode2 = new System.Windows.Forms.CheckBox();
+            this.chkConversionMode3 = new System.Windows.Forms.CheckBox();
             this.pbMainProgress = new System.Windows.Forms.ProgressBar();
             this.lbl_ProgressBar = new System.Windows.Forms.Label();
             this.linkHelp = new System.Windows.Forms.LinkLabel();
-            this.c5093032c4942accf0a067641f076f0a5 = new System.Windows.Forms.Button();
+            this.btnOptions = new System.Windows.Forms.Button();
             this.btnBack = new System.Windows.Forms.Button();
-            this.c515049034c52a78d27ca3a5d23327736 = new System.Windows.Forms.Button();
+            this.btnNext = new System.Windows.Forms.Button();
             this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
-            this.c1aa9f1fe9f07669ed97a1d2012415cf4 = new System.ComponentModel.BackgroundWorker();
-            this.cb4cfad952a5be5413f9e845b01895681 = new System.ComponentModel.BackgroundWorker();
-            this.c18e2949f29f14aafdd6edfc80330752c.SuspendLayout();
+            this.treeLoadWorker = new System.ComponentModel.BackgroundWorker();
+            this.liveMailWorker = new System.ComponentModel.BackgroundWorker();
+            this.tabSteps.SuspendLayout();
             this.tabWelcome.SuspendLayout();
             this.tabLicence.SuspendLayout();
             this.tabSource.SuspendLayout();
             this.tabFolders.SuspendLayout();
             this.tabOutput.SuspendLayout();
             this.groupBox2.SuspendLayout();
-            this.c54ce211a1efb2b77ba3e23146d18307a.SuspendLayout();
+            this.groupBoxOptions.SuspendLayout();
             this.SuspendLayout();
             // 
-            // c18e2949f29f14aafdd6edfc80330752c
+            // tabSteps
             // 
-            this.c18e2949f29f14aafdd6edfc80330752c.Controls.Add(this.tabWelcome);
-            this.c18e2949f29f14aafdd6edfc80330752c.Controls.Add(this.tabLicence);
-            this.c18e2949f29f14aafdd6edfc80330752c.Controls.Add(this.tabSource);
-            this.c18e2949f29f14aafdd6edfc80330752c.Controls.Add(this.tabFolders);
-            this.c18e2949f29f14aafdd6edfc80330752c.Controls.Add(this.tabOutput);
-            this.c18e2949f29f14aafdd6edfc80330752c.Location = new System.Drawing.Point(12, 12);
-            this.c18e2949f29f14aafdd6edfc80330752c.Size = new System.Drawing.Size(576, 370);
-            this.c18e2949f29f14aafdd6edfc80330752c.Name = "c18e2949f29f14aafdd6edfc80330752c";
+            this.tabSteps.Controls.Add(this.tabWelcome);
+            this.tabSteps.Controls.Add(this.tabLicence);
+            this.tabSteps.Controls.Add(this.tabSource);
+            this.tabSteps.Controls.Add(this.tabFolders);
+            this.tabSteps.Controls.Add(this.tabOutput);
+            this.tabSteps.Location = new System.Drawing.Point(12, 12);
+            this.tabSteps.Size = new System.Drawing.Size(576, 370);
+            this.tabSteps.Name = "tabSteps";
             // 
             // tabWelcome
             // 
@@ -100,8 +100,8 @@ namespace OLMConverterWizard
             // tabFolders
             // 
             this.tabFolders.Controls.Add(this.lstFolders);
-            this.tabFolders.Controls.Add(this.c59cf9f4d1afb01b865b58f34061ad35a);
-            this.tabFolders.Controls.Add(this.cc45440848e5fd328d659290463b9a815);
+            this.tabFolders.Controls.Add(this.lblLoading);
+            this.tabFolders.Controls.Add(this.pbLoading);
             this.tabFolders.Text = "Folders";
             this.tabFolders.Name = "tabFolders";
             // 
@@ -118,7 +118,7 @@ namespace OLMConverterWizard
             this.tabOutput.Controls.Add(this.chk_AppendDate);
             this.tabOutput.Controls.Add(this.Label_Note);
             this.tabOutput.Controls.Add(this.groupBox2);
-            this.tabOutput.Controls.Add(this.c54ce211a1efb2b77ba3e23146d18307a);
+            this.tabOutput.Controls.Add(this.groupBoxOptions);
             this.tabOutput.Controls.Add(this.pbMainProgress);
             this.tabOutput.Controls.Add(this.lbl_ProgressBar);
             this.tabOutput.Text = "Output";
@@ -193,21 +193,21 @@ namespace OLMConverterWizard
             this.lstFolders.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.lstFolders_AfterCheck);
             this.lstFolders.BeforeExpand += new System.Windows.Forms.TreeViewCancelEventHandler(this.lstFolders_BeforeExpand);
             // 
-            // c59cf9f4d1afb01b865b58f34061ad35a
+            // lblLoading
             // 
-            this.c59cf9f4d1afb01b865b58f34061ad35a.AutoSize = true;
-            this.c59cf9f4d1afb01b865b58f34061ad35a.Location = new System.Drawing.Point(10, 315);
-            this.c59cf9f4d1afb01b865b58f34061ad35a.Text = "Loading…";
-            this.c59cf9f4d1afb01b865b58f34061ad35a.Visible = false;
-            this.c59cf9f4d1afb01b865b58f34061ad35a.Name = "c59cf9f4d1afb01b865b58f34061ad35a";
+            this.lblLoading.AutoSize = true;
+            this.lblLoading.Location = new System.Drawing.Point(10, 315);
+            this.lblLoading.Text = "Loading…";
+            this.lblLoading.Visible = false;
+            this.lblLoading.Name = "lblLoading";
             // 
-            // cc45440848e5fd328d659290463b9a815
+            // pbLoading
             // 
-            this.cc45440848e5fd328d659290463b9a815.Location = new System.Drawing.Point(120, 313);
-            this.cc45440848e5fd328d659290463b9a815.Size = new System.Drawing.Size(200, 16);
-            this.cc45440848e5fd328d659290463b9a815.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
-            this.cc45440848e5fd328d659290463b9a815.Visible = false;
-            this.cc45440848e5fd328d659290463b9a815.Name = "cc45440848e5fd328d659290463b9a815";
+            this.pbLoading.Location = new System.Drawing.Point(120, 313);
+            this.pbLoading.Size = new System.Drawing.Size(200, 16);
+            this.pbLoading.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
+            this.pbLoading.Visible = false;
+            this.pbLoading.Name = "pbLoading";
             // 
             // comboBoxSource
             // 
@@ -325,29 +325,29 @@ namespace OLMConverterWizard
             this.rdbMerge2Pst.Text = "One PST for all files";
             this.rdbMerge2Pst.Name = "rdbMerge2Pst";
             // 
-            // c54ce211a1efb2b77ba3e23146d18307a
+            // groupBoxOptions
             // 
-            this.c54ce211a1efb2b77ba3e23146d18307a.Controls.Add(this.c23e053fbca316bfd9ee24f6ac3ad3a69);
-            this.c54ce211a1efb2b77ba3e23146d18307a.Controls.Add(this.ca71908aecf1eaa5e32a085856665d436);
-            this.c54ce211a1efb2b77ba3e23146d18307a.Location = new System.Drawing.Point(290, 130);
-            this.c54ce211a1efb2b77ba3e23146d18307a.Size = new System.Drawing.Size(260, 70);
-            this.c54ce211a1efb2b77ba3e23146d18307a.Text = "Options";
-            this.c54ce211a1efb2b77ba3e23146d18307a.Visible = false;
-            this.c54ce211a1efb2b77ba3e23146d18307a.Name = "c54ce211a1efb2b77ba3e23146d18307a";
+            this.groupBoxOptions.Controls.Add(this.chkConversionMode2);
+            this.groupBoxOptions.Controls.Add(this.chkConversionMode3);
+            this.groupBoxOptions.Location = new System.Drawing.Point(290, 130);
+            this.groupBoxOptions.Size = new System.Drawing.Size(260, 70);
+            this.groupBoxOptions.Text = "Options";
+            this.groupBoxOptions.Visible = false;
+            this.groupBoxOptions.Name = "groupBoxOptions";
             // 
-            // c23e053fbca316bfd9ee24f6ac3ad3a69
+            // chkConversionMode2
             // 
-            this.c23e053fbca316bfd9ee24f6ac3ad3a69.AutoSize = true;
-            this.c23e053fbca316bfd9ee24f6ac3ad3a69.Location = new System.Drawing.Point(10, 20);
-            this.c23e053fbca316bfd9ee24f6ac3ad3a69.Text = "Export items by kind (A)";
-            this.c23e053fbca316bfd9ee24f6ac3ad3a69.Name = "c23e053fbca316bfd9ee24f6ac3ad3a69";
+            this.chkConversionMode2.AutoSize = true;
+            this.chkConversionMode2.Location = new System.Drawing.Point(10, 20);
+            this.chkConversionMode2.Text = "Export items by kind (A)";
+            this.chkConversionMode2.Name = "chkConversionMode2";
             // 
-            // ca71908aecf1eaa5e32a085856665d436
+            // chkConversionMode3
             // 
-            this.ca71908aecf1eaa5e32a085856665d436.AutoSize = true;
-            this.ca71908aecf1eaa5e32a085856665d436.Location = new System.Drawing.Point(10, 42);
-            this.ca71908aecf1eaa5e32a085856665d436.Text = "Export items by kind (B)";
-            this.ca71908aecf1eaa5e32a085856665d436.Name = "ca71908aecf1eaa5e32a085856665d436";
+            this.chkConversionMode3.AutoSize = true;
+            this.chkConversionMode3.Location = new System.Drawing.Point(10, 42);
+            this.chkConversionMode3.Text = "Export items by kind (B)";
+            this.chkConversionMode3.Name = "chkConversionMode3";
             // 
             // pbMainProgress
             // 
@@ -372,13 +372,13 @@ namespace OLMConverterWizard
             this.linkHelp.Name = "linkHelp";
             this.linkHelp.Click += new System.EventHandler(this.linkHelp_Click);
             // 
-            // c5093032c4942accf0a067641f076f0a5
+            // btnOptions
             // 
-            this.c5093032c4942accf0a067641f076f0a5.Location = new System.Drawing.Point(330, 395);
-            this.c5093032c4942accf0a067641f076f0a5.Size = new System.Drawing.Size(80, 25);
-            this.c5093032c4942accf0a067641f076f0a5.Text = "Options";
-            this.c5093032c4942accf0a067641f076f0a5.Name = "c5093032c4942accf0a067641f076f0a5";
-            this.c5093032c4942accf0a067641f076f0a5.Click += new System.EventHandler(this.btnOptions_Click);
+            this.btnOptions.Location = new System.Drawing.Point(330, 395);
+            this.btnOptions.Size = new System.Drawing.Size(80, 25);
+            this.btnOptions.Text = "Options";
+            this.btnOptions.Name = "btnOptions";
+            this.btnOptions.Click += new System.EventHandler(this.btnOptions_Click);
             // 
             // btnBack
             // 
@@ -388,39 +388,39 @@ namespace OLMConverterWizard
             this.btnBack.Name = "btnBack";
             this.btnBack.Click += new System.EventHandler(this.btnBack_Click);
             // 
-            // c515049034c52a78d27ca3a5d23327736
+            // btnNext
             // 
-            this.c515049034c52a78d27ca3a5d23327736.Location = new System.Drawing.Point(508, 395);
-            this.c515049034c52a78d27ca3a5d23327736.Size = new System.Drawing.Size(80, 25);
-            this.c515049034c52a78d27ca3a5d23327736.Text = "Next";
-            this.c515049034c52a78d27ca3a5d23327736.Name = "c515049034c52a78d27ca3a5d23327736";
-            this.c515049034c52a78d27ca3a5d23327736.Click += new System.EventHandler(this.btnNext_Click);
+            this.btnNext.Location = new System.Drawing.Point(508, 395);
+            this.btnNext.Size = new System.Drawing.Size(80, 25);
+            this.btnNext.Text = "Next";
+            this.btnNext.Name = "btnNext";
+            this.btnNext.Click += new System.EventHandler(this.btnNext_Click);
             // 
             // saveFileDialog1
             // 
             // 
-            // c1aa9f1fe9f07669ed97a1d2012415cf4
+            // treeLoadWorker
             // 
-            this.c1aa9f1fe9f07669ed97a1d2012415cf4.DoWork += new System.ComponentModel.DoWorkEventHandler(this.c1aa9f1fe9f07669ed97a1d2012415cf4_DoWork);
+            this.treeLoadWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.treeLoadWorker_DoWork);
             // 
-            // cb4cfad952a5be5413f9e845b01895681
+            // liveMailWorker
             // 
-            this.cb4cfad952a5be5413f9e845b01895681.DoWork += new System.ComponentModel.DoWorkEventHandler(this.RunExportType11);
+            this.liveMailWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.RunExportType11);
             // 
             // MainWindow
             // 
             this.ClientSize = new System.Drawing.Size(600, 432);
-            this.Controls.Add(this.c18e2949f29f14aafdd6edfc80330752c);
+            this.Controls.Add(this.tabSteps);
             this.Controls.Add(this.linkHelp);
-            this.Controls.Add(this.c5093032c4942accf0a067641f076f0a5);
+            this.Controls.Add(this.btnOptions);
             this.Controls.Add(this.btnBack);
-            this.Controls.Add(this.c515049034c52a78d27ca3a5d23327736);
+            this.Controls.Add(this.btnNext);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.Name = "MainWindow";
             this.Text = "OLM Converter Wizard";
-            this.c54ce211a1efb2b77ba3e23146d18307a.ResumeLayout(false);
-            this.c54ce211a1efb2b77ba3e23146d18307a.PerformLayout();
+            this.groupBoxOptions.ResumeLayout(false);
+            this.groupBoxOptions.PerformLayout();
             this.groupBox2.ResumeLayout(false);
             this.groupBox2.PerformLayout();
             this.tabOutput.ResumeLayout(false);
@@ -433,15 +433,15 @@ namespace OLMConverterWizard
             this.tabLicence.PerformLayout();
             this.tabWelcome.ResumeLayout(false);
             this.tabWelcome.PerformLayout();
-            this.c18e2949f29f14aafdd6edfc80330752c.ResumeLayout(false);
+            this.tabSteps.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
 
         #endregion
 
-        private System.ComponentModel.IContainer c36b0609ecf9797c364115b448601f822;
-        private System.Windows.Forms.TabControl c18e2949f29f14aafdd6edfc80330752c;
+        private System.ComponentModel.IContainer components;
+        private System.Windows.Forms.TabControl tabSteps;
         private System.Windows.Forms.TabPage tabWelcome;
         private System.Windows.Forms.TabPage tabLicence;
         private System.Windows.Forms.TabPage tabSource;
@@ -456,8 +456,8 @@ namespace OLMConverterWizard
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Button btnSelectSource;
         private System.Windows.Forms.TreeView lstFolders;
-        private System.Windows.Forms.Label c59cf9f4d1afb01b865b58f34061ad35a;
-        private System.Windows.Forms.ProgressBar cc45440848e5fd328d659290463b9a815;
+        private System.Windows.Forms.Label lblLoading;
+        private System.Windows.Forms.ProgressBar pbLoading;
         private System.Windows.Forms.ComboBox comboBoxSource;
         private System.Windows.Forms.ComboBox cmBoxMailInclude;
         private System.Windows.Forms.CheckBox checkBoxEmlSingle;
@@ -471,17 +471,17 @@ namespace OLMConverterWizard
         private System.Windows.Forms.GroupBox groupBox2;
         private System.Windows.Forms.RadioButton rdbProduceFile;
         private System.Windows.Forms.RadioButton rdbMerge2Pst;
-        private System.Windows.Forms.GroupBox c54ce211a1efb2b77ba3e23146d18307a;
-        private System.Windows.Forms.CheckBox c23e053fbca316bfd9ee24f6ac3ad3a69;
-        private System.Windows.Forms.CheckBox ca71908aecf1eaa5e32a085856665d436;
+        private System.Windows.Forms.GroupBox groupBoxOptions;
+        private System.Windows.Forms.CheckBox chkConversionMode2;
+        private System.Windows.Forms.CheckBox chkConversionMode3;
         private System.Windows.Forms.ProgressBar pbMainProgress;
         private System.Windows.Forms.Label lbl_ProgressBar;
         private System.Windows.Forms.LinkLabel linkHelp;
-        private System.Windows.Forms.Button c5093032c4942accf0a067641f076f0a5;
+        private System.Windows.Forms.Button btnOptions;
         private System.Windows.Forms.Button btnBack;
-        private System.Windows.Forms.Button c515049034c52a78d27ca3a5d23327736;
+        private System.Windows.Forms.Button btnNext;
         private System.Windows.Forms.SaveFileDialog saveFileDialog1;
-        private System.ComponentModel.BackgroundWorker c1aa9f1fe9f07669ed97a1d2012415cf4;
-        private System.ComponentModel.BackgroundWorker cb4cfad952a5be5413f9e845b01895681;
+        private System.ComponentModel.BackgroundWorker treeLoadWorker;
+        private System.ComponentModel.BackgroundWorker liveMailWorker;
     }
 }

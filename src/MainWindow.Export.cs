@@ -20,7 +20,7 @@ namespace OLMConverterWizard
 
         private void RunConversion()
         {
-            _conversionMode = c23e053fbca316bfd9ee24f6ac3ad3a69.Checked ? 2 : ca71908aecf1eaa5e32a085856665d436.Checked ? 3 : temp_CheckOptions - 2;
+            _conversionMode = chkConversionMode2.Checked ? 2 : chkConversionMode3.Checked ? 3 : temp_CheckOptions - 2;
             string destination = textBoxSaveas.Text;
             ExportMessages((olmName, message) =>
             {
@@ -127,13 +127,13 @@ namespace OLMConverterWizard
 
         private void RunExportType13()
         {
-            File.Create(cab426fa6d7e140f2440129c35d5b1105).Close();
+            File.Create(thunderbirdFilePath).Close();
             RunExportType5();
         }
 
         private void RunExportType14()
         {
-            ExportToFiles(cb6a1bc95c98d4ef58aacc9d8b799dd8b, ".eml");
+            ExportToFiles(profileOutputFolder, ".eml");
         }
 
         private void ExportToFiles(string destination, string ending)
@@ -152,7 +152,7 @@ namespace OLMConverterWizard
             // has no handle, so its own InvokeRequired is false on the worker.
             UpdateProgressCallback report = new UpdateProgressCallback(UpdateProgressLabel);
             this.Invoke(report, -1);
-            for (int i = 1; i <= srcMboxFiles.Count && !c040111f5e8f11f29176d3aaddfd902a9; i++)
+            for (int i = 1; i <= srcMboxFiles.Count && !stopRequested; i++)
             {
                 string file = srcMboxFiles[i - 1].ToString();
                 string olmName = Path.GetFileNameWithoutExtension(file.Substring(file.LastIndexOfAny(new[] { '\\', '/' }) + 1));
@@ -160,7 +160,7 @@ namespace OLMConverterWizard
                 {
                     foreach (OlmMessage message in OlmMessage.Read(file))
                     {
-                        if (c040111f5e8f11f29176d3aaddfd902a9)
+                        if (stopRequested)
                             break;
                         if (!MailIncludeApplies() || mailIncludeIndex == 0 || (message.Attachments.Count > 0) == (mailIncludeIndex == 1))
                             write(olmName, message);
@@ -180,16 +180,16 @@ namespace OLMConverterWizard
 
         private void FinishExport()
         {
-            c515049034c52a78d27ca3a5d23327736.Text = "Next";
+            btnNext.Text = "Next";
             cmBoxMailInclude.Enabled = MailIncludeApplies();
-            c54ce211a1efb2b77ba3e23146d18307a.Enabled = true;
-            c23e053fbca316bfd9ee24f6ac3ad3a69.Enabled = true;
-            ca71908aecf1eaa5e32a085856665d436.Enabled = true;
-            c5093032c4942accf0a067641f076f0a5.Enabled = true;
+            groupBoxOptions.Enabled = true;
+            chkConversionMode2.Enabled = true;
+            chkConversionMode3.Enabled = true;
+            btnOptions.Enabled = true;
             comboBoxSource.Enabled = true;
             txb_NameFolder.Enabled = true;
             chk_AppendDate.Enabled = true;
-            c040111f5e8f11f29176d3aaddfd902a9 = false;
+            stopRequested = false;
         }
 
         /// <summary>

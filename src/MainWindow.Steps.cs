@@ -11,17 +11,17 @@ namespace OLMConverterWizard
     public partial class MainWindow : Form
     {
         // The current step of the wizard, 0 to 4.
-        private int cddead118d16337d855105d6411e2f45e;
+        private int currentStep;
         // The root built by LoadSourceTree, and whether the tree has been shown.
-        private TreeNode c9e6999a96c83141df16a803652eeb4ed;
-        private bool c08c414926ec4889b83cedc67999d9b34;
+        private TreeNode rootNode;
+        private bool treeLoaded;
         // The export thread, and the stop asked for while it runs.
-        private Thread cc114d2c0eff2da4f8d9f1025335b87a2;
-        private bool c040111f5e8f11f29176d3aaddfd902a9;
-        private string c53f0c0d9a4a2f913368fe7fb45231e10;
+        private Thread exportThread;
+        private bool stopRequested;
+        private string exportSourceDirectory;
         // Type 13's extra path and type 14's output folder, both set by StartExport.
-        private string cab426fa6d7e140f2440129c35d5b1105;
-        private string cb6a1bc95c98d4ef58aacc9d8b799dd8b;
+        private string thunderbirdFilePath;
+        private string profileOutputFolder;
 
         private ArrayList srcMboxFiles = new ArrayList();
         private ArrayList sourceFiles = new ArrayList();
@@ -47,14 +47,14 @@ namespace OLMConverterWizard
 
         private void ShowStep(int step)
         {
-            c18e2949f29f14aafdd6edfc80330752c.SelectedIndex = step;
+            tabSteps.SelectedIndex = step;
             btnBack.Enabled = step > 0;
             // The proposed destination depends on the files just chosen on step 3.
             if (step == 4)
                 comboBoxSource_SelectedIndexChanged(comboBoxSource, EventArgs.Empty);
         }
 
-        private void c1aa9f1fe9f07669ed97a1d2012415cf4_DoWork(object sender, DoWorkEventArgs e)
+        private void treeLoadWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             LoadSourceTree();
         }
@@ -62,12 +62,12 @@ namespace OLMConverterWizard
         private void ShowSourceTree()
         {
             // The source node becomes the top of the tree, so FullPath starts at the source folder.
-            TreeNode sourceNode = c9e6999a96c83141df16a803652eeb4ed.Nodes[0];
+            TreeNode sourceNode = rootNode.Nodes[0];
             sourceNode.Remove();
             lstFolders.Nodes.Add(sourceNode);
-            c59cf9f4d1afb01b865b58f34061ad35a.Visible = false;
-            cc45440848e5fd328d659290463b9a815.Visible = false;
-            c08c414926ec4889b83cedc67999d9b34 = true;
+            lblLoading.Visible = false;
+            pbLoading.Visible = false;
+            treeLoaded = true;
         }
 
         private void lstFolders_BeforeExpand(object sender, TreeViewCancelEventArgs e)
@@ -90,13 +90,13 @@ namespace OLMConverterWizard
 
         private void InitializeOptions()
         {
-            c23e053fbca316bfd9ee24f6ac3ad3a69.Checked = false;
-            ca71908aecf1eaa5e32a085856665d436.Checked = false;
+            chkConversionMode2.Checked = false;
+            chkConversionMode3.Checked = false;
         }
 
         private void UpdateOptions()
         {
-            c54ce211a1efb2b77ba3e23146d18307a.Visible = !c54ce211a1efb2b77ba3e23146d18307a.Visible;
+            groupBoxOptions.Visible = !groupBoxOptions.Visible;
         }
     }
 }

@@ -19,16 +19,16 @@ namespace OLMConverterWizard
             // The step counter is zero-based, so "+ 1 == 3" means leaving step 2. That step cannot
             // be left while the source box is empty; the tab caption is changed and the step is
             // not advanced.
-            if (cddead118d16337d855105d6411e2f45e + 1 == 3 && label2.Text.Length == 0)
+            if (currentStep + 1 == 3 && label2.Text.Length == 0)
             {
-                c18e2949f29f14aafdd6edfc80330752c.SelectedTab.Text = StringTable.Get(411);
+                tabSteps.SelectedTab.Text = StringTable.Get(411);
                 MessageBox.Show(StringTable.Get(530), caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
 
             // Leaving step 3 turns the checked tree nodes into the list of source files. Returning
             // early on an empty selection keeps the wizard on this step.
-            if (cddead118d16337d855105d6411e2f45e + 1 == 4)
+            if (currentStep + 1 == 4)
             {
                 List<string> checkedPaths = GetCheckedNodePaths(lstFolders.Nodes);
                 if (checkedPaths.Count == 0)
@@ -83,7 +83,7 @@ namespace OLMConverterWizard
                     }
                 }
             }
-            else if (cddead118d16337d855105d6411e2f45e + 1 >= 5)
+            else if (currentStep + 1 >= 5)
             {
                 try
                 {
@@ -97,20 +97,20 @@ namespace OLMConverterWizard
             }
 
             // The step only advances after every check above has passed.
-            cddead118d16337d855105d6411e2f45e++;
-            ShowStep(cddead118d16337d855105d6411e2f45e);
+            currentStep++;
+            ShowStep(currentStep);
             // Entering step 3 clears both trees and loads them again in the background. Old nodes
             // from an earlier visit are never shown or counted.
-            if (cddead118d16337d855105d6411e2f45e == 3)
+            if (currentStep == 3)
             {
-                c08c414926ec4889b83cedc67999d9b34 = false;
-                if (c9e6999a96c83141df16a803652eeb4ed != null)
-                    c9e6999a96c83141df16a803652eeb4ed.Nodes.Clear();
+                treeLoaded = false;
+                if (rootNode != null)
+                    rootNode.Nodes.Clear();
                 if (lstFolders != null)
                     lstFolders.Nodes.Clear();
-                c59cf9f4d1afb01b865b58f34061ad35a.Visible = true;
-                cc45440848e5fd328d659290463b9a815.Visible = true;
-                c1aa9f1fe9f07669ed97a1d2012415cf4.RunWorkerAsync();
+                lblLoading.Visible = true;
+                pbLoading.Visible = true;
+                treeLoadWorker.RunWorkerAsync();
             }
         }
 
@@ -119,19 +119,19 @@ namespace OLMConverterWizard
             // While an export runs, the button shows the running caption, so pressing it again
             // asks whether to stop. The thread is held while the question is open. The answer is
             // stored in a flag for the worker to read, and the thread then carries on.
-            if (c515049034c52a78d27ca3a5d23327736.Text == StringTable.Get(773))
+            if (btnNext.Text == StringTable.Get(773))
             {
                 // An export is running: ask whether to stop it
-                if (cc114d2c0eff2da4f8d9f1025335b87a2 != null)
-                    cc114d2c0eff2da4f8d9f1025335b87a2.Suspend();
+                if (exportThread != null)
+                    exportThread.Suspend();
                 DialogResult answer = MessageBox.Show(StringTable.Get(782), caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                c040111f5e8f11f29176d3aaddfd902a9 = answer == DialogResult.Yes;
-                if (cc114d2c0eff2da4f8d9f1025335b87a2 != null)
-                    cc114d2c0eff2da4f8d9f1025335b87a2.Resume();
+                stopRequested = answer == DialogResult.Yes;
+                if (exportThread != null)
+                    exportThread.Resume();
                 return;
             }
 
-            c53f0c0d9a4a2f913368fe7fb45231e10 = strSourceDirectory;
+            exportSourceDirectory = strSourceDirectory;
             // The progress bar gets one unit per collected file. This happens before the empty
             // check, so an empty list leaves the maximum at zero.
             pbMainProgress.Maximum = srcMboxFiles.Count;
@@ -143,7 +143,7 @@ namespace OLMConverterWizard
 
             // These two options skip the format dispatch below. The target folder is created when
             // needed, and the same RunConversion worker is started.
-            if (c23e053fbca316bfd9ee24f6ac3ad3a69.Checked || ca71908aecf1eaa5e32a085856665d436.Checked)
+            if (chkConversionMode2.Checked || chkConversionMode3.Checked)
             {
                 if (textBoxSaveas.Text.Trim() == string.Empty)
                 {
@@ -152,15 +152,15 @@ namespace OLMConverterWizard
                 }
                 if (!Directory.Exists(textBoxSaveas.Text))
                     Directory.CreateDirectory(textBoxSaveas.Text);
-                cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunConversion));
-                c515049034c52a78d27ca3a5d23327736.Text = StringTable.Get(773);
+                exportThread = new Thread(new ThreadStart(RunConversion));
+                btnNext.Text = StringTable.Get(773);
                 cmBoxMailInclude.Enabled = false;
-                c54ce211a1efb2b77ba3e23146d18307a.Enabled = false;
-                c23e053fbca316bfd9ee24f6ac3ad3a69.Enabled = false;
-                ca71908aecf1eaa5e32a085856665d436.Enabled = false;
-                c5093032c4942accf0a067641f076f0a5.Enabled = false;
+                groupBoxOptions.Enabled = false;
+                chkConversionMode2.Enabled = false;
+                chkConversionMode3.Enabled = false;
+                btnOptions.Enabled = false;
                 comboBoxSource.Enabled = false;
-                cc114d2c0eff2da4f8d9f1025335b87a2.Start();
+                exportThread.Start();
                 return;
             }
 
@@ -169,10 +169,10 @@ namespace OLMConverterWizard
             if (temp_CheckOptions == 11)
             {
                 textBoxSaveas.Text = DateTime.Now.ToString(StringTable.Get(882));
-                c515049034c52a78d27ca3a5d23327736.Text = StringTable.Get(773);
+                btnNext.Text = StringTable.Get(773);
                 txb_NameFolder.Enabled = false;
                 chk_AppendDate.Enabled = false;
-                cb4cfad952a5be5413f9e845b01895681.RunWorkerAsync();
+                liveMailWorker.RunWorkerAsync();
                 return;
             }
 
@@ -193,40 +193,40 @@ namespace OLMConverterWizard
                 {
                     case 2:
                     case 3:
-                        cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunConversion));
+                        exportThread = new Thread(new ThreadStart(RunConversion));
                         break;
                     case 1:
-                        cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType1));
+                        exportThread = new Thread(new ThreadStart(RunExportType1));
                         break;
                     case 4:
-                        cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType4));
+                        exportThread = new Thread(new ThreadStart(RunExportType4));
                         break;
                     case 5:
-                        cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType5));
+                        exportThread = new Thread(new ThreadStart(RunExportType5));
                         break;
                     case 6:
                     case 7:
-                        cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType6Or7));
+                        exportThread = new Thread(new ThreadStart(RunExportType6Or7));
                         break;
                     case 8:
-                        cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType8));
+                        exportThread = new Thread(new ThreadStart(RunExportType8));
                         break;
                     case 9:
-                        cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType9));
+                        exportThread = new Thread(new ThreadStart(RunExportType9));
                         break;
                     case 10:
-                        cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType10));
+                        exportThread = new Thread(new ThreadStart(RunExportType10));
                         break;
                     case 13:
                         {
                             string timeStamp = DateTime.Now.ToString(StringTable.Get(932));
-                            cab426fa6d7e140f2440129c35d5b1105 = textBoxSaveas.Text;
+                            thunderbirdFilePath = textBoxSaveas.Text;
                             // The extra path is built from the typed folder plus a timestamp
                             // before the typed folder gets its suffix, so the two stay siblings.
-                            cab426fa6d7e140f2440129c35d5b1105 = cab426fa6d7e140f2440129c35d5b1105 + StringTable.Get(953) + timeStamp + StringTable.Get(956);
+                            thunderbirdFilePath = thunderbirdFilePath + StringTable.Get(953) + timeStamp + StringTable.Get(956);
                             textBoxSaveas.Text = textBoxSaveas.Text + StringTable.Get(965);
                             Directory.CreateDirectory(textBoxSaveas.Text);
-                            cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType13));
+                            exportThread = new Thread(new ThreadStart(RunExportType13));
                             break;
                         }
                     case 14:
@@ -238,46 +238,46 @@ namespace OLMConverterWizard
                                 return;
                             }
                             string timeStamp = DateTime.Now.ToString(StringTable.Get(1168));
-                            cb6a1bc95c98d4ef58aacc9d8b799dd8b = getPathOlOlderVs + StringTable.Get(953) + StringTable.Get(1201) + timeStamp;
+                            profileOutputFolder = getPathOlOlderVs + StringTable.Get(953) + StringTable.Get(1201) + timeStamp;
                             // An empty file is created under the timestamped name. A separate
                             // directory, with the same name plus a suffix, then becomes the output
                             // folder.
-                            File.Create(cb6a1bc95c98d4ef58aacc9d8b799dd8b).Close();
-                            cb6a1bc95c98d4ef58aacc9d8b799dd8b = string.Concat(getPathOlOlderVs, StringTable.Get(953), StringTable.Get(1201), timeStamp, StringTable.Get(1220));
-                            Directory.CreateDirectory(cb6a1bc95c98d4ef58aacc9d8b799dd8b);
-                            textBoxSaveas.Text = cb6a1bc95c98d4ef58aacc9d8b799dd8b;
-                            cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType14));
+                            File.Create(profileOutputFolder).Close();
+                            profileOutputFolder = string.Concat(getPathOlOlderVs, StringTable.Get(953), StringTable.Get(1201), timeStamp, StringTable.Get(1220));
+                            Directory.CreateDirectory(profileOutputFolder);
+                            textBoxSaveas.Text = profileOutputFolder;
+                            exportThread = new Thread(new ThreadStart(RunExportType14));
                             break;
                         }
                 }
 
                 // The running caption and the disabled controls are applied only when a worker
                 // thread was chosen.
-                if (cc114d2c0eff2da4f8d9f1025335b87a2 != null)
+                if (exportThread != null)
                 {
-                    c515049034c52a78d27ca3a5d23327736.Text = StringTable.Get(773);
+                    btnNext.Text = StringTable.Get(773);
                     cmBoxMailInclude.Enabled = false;
-                    c5093032c4942accf0a067641f076f0a5.Enabled = false;
+                    btnOptions.Enabled = false;
                     comboBoxSource.Enabled = false;
                 }
-                cc114d2c0eff2da4f8d9f1025335b87a2.Start();
+                exportThread.Start();
             }
             else if (nameExtentioneSave == StringTable.Get(1229))
             {
                 // This branch only maps types 0 and 12. Other values leave the thread field as it
                 // was.
                 if (temp_CheckOptions == 0)
-                    cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType0));
+                    exportThread = new Thread(new ThreadStart(RunExportType0));
                 else if (temp_CheckOptions == 12)
-                    cc114d2c0eff2da4f8d9f1025335b87a2 = new Thread(new ThreadStart(RunExportType12));
+                    exportThread = new Thread(new ThreadStart(RunExportType12));
 
-                if (cc114d2c0eff2da4f8d9f1025335b87a2 != null)
+                if (exportThread != null)
                 {
-                    c515049034c52a78d27ca3a5d23327736.Text = StringTable.Get(773);
-                    c5093032c4942accf0a067641f076f0a5.Enabled = false;
+                    btnNext.Text = StringTable.Get(773);
+                    btnOptions.Enabled = false;
                     comboBoxSource.Enabled = false;
                 }
-                cc114d2c0eff2da4f8d9f1025335b87a2.Start();
+                exportThread.Start();
             }
         }
 
@@ -285,13 +285,13 @@ namespace OLMConverterWizard
         {
             // Once any export thread has been created, even a finished one, Back shows a message
             // and never moves a step. A live thread is held while the message is open.
-            if (cc114d2c0eff2da4f8d9f1025335b87a2 != null)
+            if (exportThread != null)
             {
-                if (cc114d2c0eff2da4f8d9f1025335b87a2.IsAlive)
-                    cc114d2c0eff2da4f8d9f1025335b87a2.Suspend();
+                if (exportThread.IsAlive)
+                    exportThread.Suspend();
                 MessageBox.Show(StringTable.Get(1295), caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                if (cc114d2c0eff2da4f8d9f1025335b87a2.IsAlive)
-                    cc114d2c0eff2da4f8d9f1025335b87a2.Resume();
+                if (exportThread.IsAlive)
+                    exportThread.Resume();
             }
             else
             {
@@ -300,8 +300,8 @@ namespace OLMConverterWizard
                 DialogResult answer = MessageBox.Show(StringTable.Get(1477), caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (answer == DialogResult.Yes)
                 {
-                    cddead118d16337d855105d6411e2f45e--;
-                    ShowStep(cddead118d16337d855105d6411e2f45e);
+                    currentStep--;
+                    ShowStep(currentStep);
                 }
             }
         }
@@ -315,13 +315,13 @@ namespace OLMConverterWizard
         {
             // A new root replaces the previous tree. It holds one node for the source folder, with
             // the folder path kept in Tag.
-            c9e6999a96c83141df16a803652eeb4ed = new TreeNode(Environment.MachineName, 0, 0);
+            rootNode = new TreeNode(Environment.MachineName, 0, 0);
             TreeNode sourceNode = new TreeNode(label2.Text, 2, 2);
             sourceNode.Tag = label2.Text;
             sourceNode.Text = label2.Text;
             // This placeholder child lets the source node show as expandable.
             sourceNode.Nodes.Add(StringTable.Get(1615));
-            c9e6999a96c83141df16a803652eeb4ed.Nodes.Add(sourceNode);
+            rootNode.Nodes.Add(sourceNode);
             // Showing the tree is marshalled to the form's thread through Invoke, since this
             // method may run on the tree-loading worker.
             this.Invoke(new MethodInvoker(ShowSourceTree));
@@ -350,9 +350,9 @@ namespace OLMConverterWizard
         protected override void Dispose(bool disposing)
         {
             // The field is disposed only on an explicit Dispose, not during finalization.
-            if (disposing && (c36b0609ecf9797c364115b448601f822 != null))
+            if (disposing && (components != null))
             {
-                c36b0609ecf9797c364115b448601f822.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }

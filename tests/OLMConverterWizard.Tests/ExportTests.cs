@@ -11,7 +11,7 @@ namespace OLMConverterWizard.Tests
 {
     public class ExportTests
     {
-        private const string Next = "c515049034c52a78d27ca3a5d23327736";
+        private const string Next = "btnNext";
 
         /// <summary>
         /// The subject and body of the first message, as a reader of each ending finds them.
@@ -49,7 +49,7 @@ namespace OLMConverterWizard.Tests
             using (Wizard wizard = new Wizard())
             {
                 string destination = wizard.Prepare(format, wizard.MakeOlm("a.olm"));
-                wizard.Set("cb6a1bc95c98d4ef58aacc9d8b799dd8b", destination);
+                wizard.Set("profileOutputFolder", destination);
                 wizard.Call(method);
                 string first = Path.Combine(destination, "a", "Inbox", "message_00001" + ending);
                 Assert.True(File.Exists(Path.Combine(destination, "a", "Inbox", "Projects", "message_00003" + ending)));
@@ -71,7 +71,7 @@ namespace OLMConverterWizard.Tests
             {
                 Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(wizard.Dir, "data"));
                 wizard.Prepare(11, wizard.MakeOlm("a.olm"));
-                wizard.Set("cddead118d16337d855105d6411e2f45e", 4);
+                wizard.Set("currentStep", 4);
                 wizard.Call("ShowStep", 4);
                 wizard.Get<ComboBox>("comboBoxSource").SelectedIndex = 11;
                 wizard.Get<TextBox>("txb_NameFolder").Text = "Mine";
@@ -101,16 +101,16 @@ namespace OLMConverterWizard.Tests
             using (Wizard wizard = new Wizard())
             {
                 string destination = wizard.Prepare(2, wizard.MakeOlm("a.olm"));
-                wizard.Set("cddead118d16337d855105d6411e2f45e", 4);
+                wizard.Set("currentStep", 4);
                 wizard.Call("ShowStep", 4);
                 wizard.Get<TextBox>("textBoxSaveas").Text = destination;
-                wizard.Get<CheckBox>("c23e053fbca316bfd9ee24f6ac3ad3a69").Checked = true;
+                wizard.Get<CheckBox>("chkConversionMode2").Checked = true;
                 wizard.Click(Next);
                 wizard.WaitUntil(() => wizard.Get<Button>(Next).Text == "Next");
                 Assert.Equal("100% Convert", wizard.Get<Label>("lbl_ProgressBar").Text);
                 Assert.Empty(Directory.GetFileSystemEntries(destination));
                 Assert.True(wizard.Get<ComboBox>("comboBoxSource").Enabled);
-                Assert.True(wizard.Get<Button>("c5093032c4942accf0a067641f076f0a5").Enabled);
+                Assert.True(wizard.Get<Button>("btnOptions").Enabled);
             }
         }
 
@@ -123,7 +123,7 @@ namespace OLMConverterWizard.Tests
             {
                 string destination = wizard.Prepare(5, wizard.MakeOlm("a.olm"));
                 string extra = Path.Combine(wizard.Dir, "extra");
-                wizard.Set("cab426fa6d7e140f2440129c35d5b1105", extra);
+                wizard.Set("thunderbirdFilePath", extra);
                 wizard.Call(method);
                 string inbox = Path.Combine(destination, "a", "Inbox.mbox");
                 Assert.Contains("\n>From the team", File.ReadAllText(inbox));
@@ -213,10 +213,10 @@ namespace OLMConverterWizard.Tests
             using (Wizard wizard = new Wizard())
             {
                 string destination = wizard.Prepare(9, wizard.MakeOlm("a.olm"));
-                wizard.Set("c040111f5e8f11f29176d3aaddfd902a9", true);
+                wizard.Set("stopRequested", true);
                 wizard.Call("RunExportType9");
                 Assert.False(Directory.Exists(destination));
-                Assert.False(wizard.Get<bool>("c040111f5e8f11f29176d3aaddfd902a9"));
+                Assert.False(wizard.Get<bool>("stopRequested"));
                 Assert.Equal("Next", wizard.Get<Button>(Next).Text);
             }
         }
@@ -229,7 +229,7 @@ namespace OLMConverterWizard.Tests
                 wizard.Prepare(14, wizard.MakeOlm("a.olm"));
                 wizard.Set("nameExtentioneSave", "915");
                 Assert.Contains("980", wizard.Answer(DialogResult.OK, () => wizard.Call("StartExport")));
-                Assert.True(wizard.Get<Button>("c5093032c4942accf0a067641f076f0a5").Enabled);
+                Assert.True(wizard.Get<Button>("btnOptions").Enabled);
             }
         }
     }

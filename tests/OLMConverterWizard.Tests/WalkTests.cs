@@ -9,14 +9,14 @@ namespace OLMConverterWizard.Tests
 {
     public class WalkTests
     {
-        private const string Next = "c515049034c52a78d27ca3a5d23327736";
+        private const string Next = "btnNext";
 
         [Fact]
         public void NextAndBackMoveOneStepAndBackAsksFirst()
         {
             using (Wizard wizard = new Wizard())
             {
-                TabControl tabs = wizard.Get<TabControl>("c18e2949f29f14aafdd6edfc80330752c");
+                TabControl tabs = wizard.Get<TabControl>("tabSteps");
                 Assert.Equal(0, tabs.SelectedIndex);
                 wizard.Click(Next);
                 Assert.Equal(1, tabs.SelectedIndex);
@@ -35,7 +35,7 @@ namespace OLMConverterWizard.Tests
             {
                 wizard.Click(Next);
                 wizard.Click(Next);
-                TabControl tabs = wizard.Get<TabControl>("c18e2949f29f14aafdd6edfc80330752c");
+                TabControl tabs = wizard.Get<TabControl>("tabSteps");
                 Assert.Contains("530", wizard.Answer(DialogResult.OK, () => wizard.Click(Next)));
                 Assert.Equal(2, tabs.SelectedIndex);
                 Assert.Equal("411", tabs.SelectedTab.Text);
@@ -51,10 +51,10 @@ namespace OLMConverterWizard.Tests
                 wizard.MakeOlm(Path.Combine("sub", "b.olm"));
                 File.WriteAllText(Path.Combine(wizard.Dir, "notes.txt"), "not an archive");
                 wizard.Get<Label>("label2").Text = wizard.Dir;
-                wizard.Set("cddead118d16337d855105d6411e2f45e", 2);
+                wizard.Set("currentStep", 2);
                 wizard.Click(Next);
-                wizard.WaitUntil(() => wizard.Get<bool>("c08c414926ec4889b83cedc67999d9b34"));
-                Assert.False(wizard.Get<Label>("c59cf9f4d1afb01b865b58f34061ad35a").Visible);
+                wizard.WaitUntil(() => wizard.Get<bool>("treeLoaded"));
+                Assert.False(wizard.Get<Label>("lblLoading").Visible);
 
                 TreeView tree = wizard.Get<TreeView>("lstFolders");
                 TreeNode top = tree.Nodes.Cast<TreeNode>().Single();
@@ -62,7 +62,7 @@ namespace OLMConverterWizard.Tests
                 top.Expand();
                 Assert.Equal(new[] { "sub", "a.olm" }, top.Nodes.Cast<TreeNode>().Select(node => node.Text));
                 Assert.Contains("605", wizard.Answer(DialogResult.OK, () => wizard.Click(Next)));
-                Assert.Equal(3, wizard.Get<int>("cddead118d16337d855105d6411e2f45e"));
+                Assert.Equal(3, wizard.Get<int>("currentStep"));
 
                 // Checking a folder checks what lies below it; the archive is listed once.
                 top.Nodes[0].Checked = true;
@@ -70,7 +70,7 @@ namespace OLMConverterWizard.Tests
                 top.Nodes[1].Checked = true;
                 wizard.Click(Next);
                 Assert.Equal(new[] { wizard.Dir + "\\sub\\b.olm", wizard.Dir + "\\a.olm" }, wizard.Get<ArrayList>("srcMboxFiles").Cast<string>());
-                Assert.Equal(4, wizard.Get<TabControl>("c18e2949f29f14aafdd6edfc80330752c").SelectedIndex);
+                Assert.Equal(4, wizard.Get<TabControl>("tabSteps").SelectedIndex);
             }
         }
 
@@ -80,7 +80,7 @@ namespace OLMConverterWizard.Tests
             using (Wizard wizard = new Wizard())
             {
                 wizard.Get<ArrayList>("srcMboxFiles").Add(wizard.Dir + "\\mail.olm");
-                wizard.Set("cddead118d16337d855105d6411e2f45e", 4);
+                wizard.Set("currentStep", 4);
                 wizard.Call("ShowStep", 4);
                 TextBox destination = wizard.Get<TextBox>("textBoxSaveas");
                 string desktop = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
@@ -106,13 +106,13 @@ namespace OLMConverterWizard.Tests
             using (Wizard wizard = new Wizard())
             {
                 wizard.Call("ShowStep", 4);
-                GroupBox options = wizard.Get<GroupBox>("c54ce211a1efb2b77ba3e23146d18307a");
-                CheckBox byKind = wizard.Get<CheckBox>("c23e053fbca316bfd9ee24f6ac3ad3a69");
+                GroupBox options = wizard.Get<GroupBox>("groupBoxOptions");
+                CheckBox byKind = wizard.Get<CheckBox>("chkConversionMode2");
                 byKind.Checked = true;
-                wizard.Click("c5093032c4942accf0a067641f076f0a5");
+                wizard.Click("btnOptions");
                 Assert.True(options.Visible);
                 Assert.False(byKind.Checked);
-                wizard.Click("c5093032c4942accf0a067641f076f0a5");
+                wizard.Click("btnOptions");
                 Assert.False(options.Visible);
             }
         }
