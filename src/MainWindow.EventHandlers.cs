@@ -267,11 +267,10 @@ namespace OLMConverterWizard
                 nameExtentioneSave = ".pst";
                 saveFileDialog1.Filter = "Outlook Data Files (*.pst)|*.pst";
 
-                DateTime day = DateTime.Now;
                 // The timestamp is put into every proposed name so repeated runs do not reuse an
                 // earlier output name. Underscores replace colons because colons are not allowed
                 // in Windows file names.
-                string daytime = day.ToString("yyyy-MM-dd HH_mm_ss");
+                string daytime = DateTime.Now.ToString("yyyy-MM-dd HH_mm_ss");
 
                 // A single source file gets a name of the form timestamp_pst_sourcename. Several
                 // sources get a name based on the merge choice.
@@ -310,8 +309,7 @@ namespace OLMConverterWizard
                     else
                     {
                         // The result is the bare timestamp, for example "2020-01-31 03_15_00".
-                        string[] parts = { daytime };
-                        string newFilename = string.Concat(parts);
+                        string newFilename = daytime;
                         saveFileDialog1.FileName = newFilename;
                         textBoxSaveas.Text = saveFileDialog1.InitialDirectory + @"\" + newFilename + ".pst";
                     }
@@ -337,8 +335,7 @@ namespace OLMConverterWizard
                     chk_AppendDate.Visible = true;
                     Label_Note.Visible = true;
 
-                    DateTime day = DateTime.Now;
-                    string daytime = day.ToString("yyyy-MM-dd HH_mm_ss");
+                    string daytime = DateTime.Now.ToString("yyyy-MM-dd HH_mm_ss");
                     // For this output type textBoxSaveas is hidden and holds only a timestamp. The
                     // folder name is taken from txb_NameFolder.
                     textBoxSaveas.Text = daytime;
@@ -359,8 +356,7 @@ namespace OLMConverterWizard
                     saveFileDialog1.InitialDirectory = textBoxSaveas.Text;
 
                     nameExtentioneSave = ".pst";
-                    DateTime day = DateTime.Now;
-                    string daytime = day.ToString("yyyy-MM-dd HH_mm_ss");
+                    string daytime = DateTime.Now.ToString("yyyy-MM-dd HH_mm_ss");
                     string newFilename = "SeperatedPSTs_" + daytime;
                     saveFileDialog1.FileName = newFilename;
                     // The filter and the proposed name end in .csv, but nameExtentioneSave stays
@@ -395,10 +391,7 @@ namespace OLMConverterWizard
                         if (!System.IO.Directory.Exists(pathAppData))
                         {
                             string mesg = "To use this converter, download and install the Outlook Connector for Windows Live or@Outlook Social Connector. @After installing Social Connector, run Outlook.@Send-Receive Account again, exit the Outlook and run the software.";
-                            MessageBoxButtons button = MessageBoxButtons.OK;
-                            DialogResult result;
-
-                            result = MessageBox.Show(mesg, caption, button, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(mesg, caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             return;
                         }
 
@@ -430,9 +423,7 @@ namespace OLMConverterWizard
                         else
                         {
                             string mesg = "PST Path error. IMail Converter can only convert IMAP and POP accounts into PST. Reach Support for assistance.";
-                            MessageBoxButtons button = MessageBoxButtons.OK;
-                            DialogResult result;
-                            result = MessageBox.Show(mesg, caption, button, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(mesg, caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                     }
                     else
@@ -456,7 +447,7 @@ namespace OLMConverterWizard
                         {
                             // Proposes the parent of the source folder. If the path has no
                             // backslash, the source path itself is used.
-                            int pos = strSourceDirectory.ToString().LastIndexOf('\\');
+                            int pos = strSourceDirectory.LastIndexOf('\\');
                             if (pos != -1)
                             {
                                 textBoxSaveas.Text = strSourceDirectory.Substring(0, pos);
@@ -535,20 +526,15 @@ namespace OLMConverterWizard
                 else if (idx == 1)
                 {
                     lbl_ProgressBar.Visible = true;
-                    string percentText = string.Empty;
-
                     // percentSet is read from the form at the moment the label is drawn, not
                     // passed in with idx. The caller must set it before it reports progress.
-                    percentText = percentText + percentSet + "%" + " Convert";
-                    lbl_ProgressBar.Text = percentText;
+                    lbl_ProgressBar.Text = percentSet + "% Convert";
                 }
                 else if (idx != -2)
                 {
                     lbl_ProgressBar.Visible = true;
-                    string percentText = string.Empty;
                     // For example, percentSet 40 and idx 12 give "40%12 files: Completed".
-                    percentText = percentText + percentSet + "%" + idx.ToString() + " files: Completed";
-                    lbl_ProgressBar.Text = percentText;
+                    lbl_ProgressBar.Text = percentSet + "%" + idx + " files: Completed";
                 }
             }
             catch { }

@@ -220,10 +220,9 @@ namespace OLMConverterWizard
                     case 13:
                         {
                             string timeStamp = DateTime.Now.ToString(StringTable.Get(932));
-                            thunderbirdFilePath = textBoxSaveas.Text;
                             // The extra path is built from the typed folder plus a timestamp
                             // before the typed folder gets its suffix, so the two stay siblings.
-                            thunderbirdFilePath = thunderbirdFilePath + StringTable.Get(953) + timeStamp + StringTable.Get(956);
+                            thunderbirdFilePath = textBoxSaveas.Text + StringTable.Get(953) + timeStamp + StringTable.Get(956);
                             textBoxSaveas.Text = textBoxSaveas.Text + StringTable.Get(965);
                             Directory.CreateDirectory(textBoxSaveas.Text);
                             exportThread = new Thread(new ThreadStart(RunExportType13));
